@@ -135,5 +135,6 @@ public class Escena : MonoBehaviour {
 		}
 	}
 		public void FinEscena () {
+		Control_Menu_Deletreo.returnTransform().GetComponent<Control_Menu_Deletreo>().ActivarDeletreo();
 	}
 }

@@ -167,6 +167,13 @@ public class Control_ObjetoDinamico : MonoBehaviour {
 		
 	}
 
+	void OnTriggerEnter2D(Collider2D col){
+		if(isLetra && col.gameObject.tag == "Player"){
+			Control_Interfaz.Asignar_Letra_Static(objLetra.name);
+			Destroy(gameObject);
+		}
+	}
+
 	void OnDrawGizmos(){
 		if(inPause){
 			return;
