@@ -138,6 +138,8 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 	private int indicador_Salto;
 	private int Indicador_Diamantes;
 	private float LastRealTime;
+	public string direccionPing = "203.0.113.10";
+	public string urlEstadistica = "http://stats.example/FC-Correo/Tarita_send.php";
 	//▲
 
 	//▼Variables de Palabra Objetivo
@@ -776,7 +778,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 	IEnumerator CheckConnectionToMasterServer ()
 	{
 		//Creamos Objeto Ping
-		Ping pingMasterServer = new Ping("203.0.113.10");  
+		Ping pingMasterServer = new Ping(direccionPing);  
 		float startTime = Time.time;
 		// Mientras no termina el Ping y Pasa un Seg
 		while (!pingMasterServer.isDone && (Time.time < (startTime + 1.0f)))
@@ -811,7 +813,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 		// Creacion del Formulario
         WWWForm form = new WWWForm();
 
-        post_url = "http://stats.example/FC-Correo/Tarita_send.php";
+        post_url = urlEstadistica;
 		
 		form.AddField("llave", "YOUR_API_KEY");
 		form.AddField("escena", Escena.indicadorEtapaStatic + "-" + Escena.nombreEscenaStatic);
