@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
 		{
 			Engine.Show("toggle: " + text + (value ? " [x]" : " [ ]"));
-			return Engine.Press("toggle", text, false) ? !value : value;
+			return Engine.Clicked(text) ? !value : value;
 		}
 
 		public static string TextField(string text, params GUILayoutOption[] options)

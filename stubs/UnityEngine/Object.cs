@@ -64,6 +64,13 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
+			// As Unity's serializer does, a script's public arrays and strings start empty, not null.
+			foreach (System.Reflection.FieldInfo f in type.GetFields())
+				if (f.DeclaringType.Assembly != typeof(GameObject).Assembly && f.GetValue(c) == null)
+				{
+					if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType == typeof(string)) f.SetValue(c, string.Empty);
+				}
 			Attach(c);
 			if (!asset) Engine.Register(c);
 			Engine.Wake(this);
