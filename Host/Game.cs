@@ -34,9 +34,9 @@ public static class Game
 			case "touch":
 				return Touch(new Vector2(Screen.width / 2f, Screen.height / 2f), new Vector2(Screen.width / 2f, Screen.height / 2f), Count(rest));
 			case "tap":
-				return Seen(rest) is Vector2 at && Touch(at, at, 2);
+				return Seen(rest) is not Vector2 at || Touch(at, at, 2);
 			case "drag":
-				return Seen(args[0]) is Vector2 from && Seen(args[1]) is Vector2 to && Touch(from, to, 12);
+				return Seen(args[0]) is not Vector2 from || Seen(args[1]) is not Vector2 to || Touch(from, to, 12);
 			case "click":
 				Engine.PendingClick = rest;
 				if (!Frames(1)) return false;
