@@ -35,7 +35,10 @@ public static partial class Scenes
 		});
 
 	static Control_Menu_Interior Interior(string name, Transform parent, float x, float y, Action<Control_Menu_Interior> set) =>
-		Add<Control_Menu_Interior>(Box(Picture(Obj(name, parent, x, y)), 1.5f, 1), i =>
+		Interior(Box(Picture(Obj(name, parent, x, y)), 1.5f, 1), set);
+
+	static Control_Menu_Interior Interior(GameObject button, Action<Control_Menu_Interior> set) =>
+		Add<Control_Menu_Interior>(button, i =>
 		{
 			i.tiempo = 0.1f;
 			i.factorTamano = 1;
@@ -239,7 +242,7 @@ public static partial class Scenes
 		// The pause menu.
 		GameObject pauseMenu = Obj("PauseMenu", r);
 		Transform buttons = Obj("PauseButtons", pauseMenu.transform).transform;
-		Add<Control_Menu_Interior>(Box(pause, 1, 1), i => { i.ControlPause = true; i.EscenaPausada = pauseMenu.transform; i.aplicaTecla = KeyCode.P; i.tiempo = 0.1f; i.factorTamano = 1; });
+		Interior(Box(pause, 1, 1), i => { i.ControlPause = true; i.EscenaPausada = pauseMenu.transform; i.aplicaTecla = KeyCode.P; });
 		Add<Escena_Pausada>(pauseMenu, e =>
 		{
 			e.objBotones = buttons;

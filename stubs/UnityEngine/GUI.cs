@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public static void Box(Rect position, string text) => Engine.Show(text);
 		public static void Label(Rect position, string text) => Engine.Show(text);
-		public static bool Button(Rect position, string text) => Engine.Press("button", text, inWindow);
+		public static bool Button(Rect position, string text) => Engine.Press(text, inWindow);
 
 		public static Rect Window(int id, Rect position, WindowFunction function, string title)
 		{
@@ -33,7 +33,7 @@ namespace UnityEngine
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
 		public static void Label(string text, params GUILayoutOption[] options) => Engine.Show(text.Trim());
-		public static bool Button(string text, params GUILayoutOption[] options) => Engine.Press("button", text, GUI.InWindow);
+		public static bool Button(string text, params GUILayoutOption[] options) => Engine.Press(text, GUI.InWindow);
 
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
 		{

@@ -160,7 +160,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentTransform is null ? this : parentTransform.root;
-		public int childCount => children.Count;
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		internal Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-		public static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+		static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
 		static readonly Dictionary<string, int> named = new Dictionary<string, int>();
 		public static void Define(int layer, string name) => named[name] = layer;
 		public static int NameToLayer(string name)
@@ -27,10 +27,8 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1;
-		public float mass = 1;
-		public bool isKinematic;
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-			velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
+			velocity += force * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
 	}
 
 	public abstract class Collider2D : Behaviour
@@ -117,20 +115,17 @@ namespace UnityEngine
 			foreach (Rigidbody2D body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b).ToList())
 			{
 				List<Collider2D> own = body.gameObject.components.OfType<Collider2D>().Where(c => c.Usable).ToList();
-				if (!body.isKinematic)
-				{
-					body.velocity += new Vector2(0, gravity * body.gravityScale * dt);
-					Dictionary<Collider2D, float> before = own.ToDictionary(c => c, c => c.Bottom);
-					body.transform.position += (Vector3)(body.velocity * dt);
-					foreach (Collider2D mine in own.Where(c => !c.isTrigger))
-						foreach (Collider2D ground in all)
-							if (!ground.isTrigger && ground.gameObject != body.gameObject && Collides(mine, ground)
-								&& body.velocity.y <= 0 && before[mine] >= ground.Top - 0.05f && mine.Overlaps(ground))
-							{
-								body.transform.position += new Vector3(0, ground.Top - mine.Bottom, 0);
-								body.velocity = new Vector2(body.velocity.x, 0);
-							}
-				}
+				body.velocity += new Vector2(0, gravity * body.gravityScale * dt);
+				Dictionary<Collider2D, float> before = own.ToDictionary(c => c, c => c.Bottom);
+				body.transform.position += (Vector3)(body.velocity * dt);
+				foreach (Collider2D mine in own.Where(c => !c.isTrigger))
+					foreach (Collider2D ground in all)
+						if (!ground.isTrigger && ground.gameObject != body.gameObject && Collides(mine, ground)
+							&& body.velocity.y <= 0 && before[mine] >= ground.Top - 0.05f && mine.Overlaps(ground))
+						{
+							body.transform.position += new Vector3(0, ground.Top - mine.Bottom, 0);
+							body.velocity = new Vector2(body.velocity.x, 0);
+						}
 				foreach (Collider2D mine in own)
 					foreach (Collider2D other in all)
 						if (other.gameObject != body.gameObject && (mine.isTrigger || other.isTrigger) && Collides(mine, other) && mine.Overlaps(other))
