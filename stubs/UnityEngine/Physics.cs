@@ -97,7 +97,7 @@ namespace UnityEngine
 			ignored[a, b] = ignored[b, a] = ignore;
 		}
 
-		static IEnumerable<Collider2D> Colliders() =>
+		static List<Collider2D> Colliders() =>
 			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.Usable).ToList();
 
 		static bool InMask(Collider2D c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
@@ -110,7 +110,7 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			List<Collider2D> all = Colliders().ToList();
+			List<Collider2D> all = Colliders();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			foreach (Rigidbody2D body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b).ToList())
 			{
