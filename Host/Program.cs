@@ -10,8 +10,9 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			line = line.Trim();
-			if (line.Length == 0 || line.StartsWith("#")) continue;
+			int comment = line.IndexOf('#');
+			line = (comment < 0 ? line : line.Substring(0, comment)).Trim();
+			if (line.Length == 0) continue;
 			Console.WriteLine("> " + line);
 			if (!Game.Run(line)) return;
 		}
