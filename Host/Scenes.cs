@@ -185,14 +185,15 @@ public static partial class Scenes
 		for (int i = 0; i < cards.Length; i++)
 		{
 			string id = "0" + i;
-			BotonGUI card = Button("Stage" + id, stages, i * 6, 0, 3, KeyCode.Return, i == 0, 4, 3);
+			BotonGUI card = Button("Stage" + id, stages, i * 6, 0, 3, i == 0 ? KeyCode.Return : KeyCode.None, i == 0, 4, 3);
 			Transform t = cards[i] = card.transform;
 			Add<Control_Calculo_Menu_Stage>(card.gameObject, s =>
 			{
 				s.stageId = id;
 				s.starsNeeded = i * 3;
 				s.border = Picture(Obj("Stage" + id + "-Border", t)).transform;
-				s.locked = Picture(Obj("Stage" + id + "-Locked", t)).transform;
+				// In front of the card: a tap on a locked stage meets the picture, not the button.
+				s.locked = Box(Picture(Obj("Stage" + id + "-Locked", t, 0, 0, -0.1f)), 4, 3).transform;
 				s.starsCount = Text("Stage" + id + "-Stars", t, -1, -1).GetComponent<TextMesh>();
 				s.totalStars = Text("Stage" + id + "-TotalStars", t, 1, -1).GetComponent<TextMesh>();
 				s.valueTotalStars = 9;

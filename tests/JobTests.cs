@@ -78,16 +78,19 @@ public class JobTests
 	[Fact]
 	public void Job05_StageMenuScrollsSnapsAndLocksByStars()
 	{
-		using Play play = new Play(Play.Confirmed, "TARITA-GLOBAL-STARS=3", "TARITA-STAGE-01-STARS=2", "TARITA-STAGE-02-BUYED=1");
+		using Play play = new Play(Play.Confirmed, "TARITA-GLOBAL-STARS=2", "TARITA-STAGE-02-STARS=2", "TARITA-STAGE-02-BUYED=1");
 		play.Do("run 3", "tap Play", "run 1");
-		Assert.True(Play.Shown("Stage01-Border"));
-		Assert.False(Play.Shown("Stage01-Locked"));
-		Assert.Equal("2", Play.Get<TextMesh>("Stage01-Stars").text);
+		Assert.False(Play.Shown("Stage01-Border"));
+		Assert.True(Play.Shown("Stage01-Locked"));
 		Assert.True(Play.Shown("Stage02-Border"));
+		Assert.Equal("2", Play.Get<TextMesh>("Stage02-Stars").text);
 		play.Do("hold RightArrow 0.1", "run 1");
 		Assert.Equal(-6, Play.Find("Stages").transform.position.x, 1);
 		Assert.True(Play.Get<BotonGUI>("Stage01").activo);
 		Assert.False(Play.Get<BotonGUI>("Stage00").activo);
+		play.Do("tap Stage01", "run 1.5");
+		Assert.True(Play.Shown("Stage01-Locked"));
+		Assert.False(Play.Shown("Level01"));
 		play.Do("drag Stage00 Stage01", "run 1");
 		Assert.Equal(0, Play.Find("Stages").transform.position.x, 1);
 		Assert.True(Play.Get<BotonGUI>("Stage00").activo);
