@@ -95,7 +95,7 @@ public static class Game
 		Vector2 at = from;
 		for (int i = 0; i < frames; i++)
 		{
-			Vector2 next = i == frames - 1 ? to : from + (to - from) * (i / (frames - 2f));
+			Vector2 next = i == frames - 1 ? to : from + (to - from) * (i / (frames - 1f));
 			TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended : next != at ? TouchPhase.Moved : TouchPhase.Stationary;
 			Engine.Touches.Clear();
 			Engine.Touches.Add(new UnityEngine.Touch { position = next, deltaPosition = next - at, phase = phase });

@@ -243,7 +243,9 @@ public class JobTests
 		Assert.Equal("letter-G", Play.Get<SpriteRenderer>("G").sprite.name);
 		Assert.Equal("letter-grey-O", Play.Get<SpriteRenderer>("O").sprite.name);
 		int score = int.Parse(Play.Any("Score").GetComponent<GUIText>().text.Replace(".", string.Empty));
-		play.Spell("G", "A", "T", "O");
+		play.Do("tap G", "run 0.1");
+		Assert.Equal(Play.Find("Slot3").transform.position, Play.Find("G").transform.position);
+		play.Do("drag A Slot4", "drag T Slot5", "drag O Slot6", "tap Next", "run 4");
 		Assert.Equal((score * 2).ToString(), Play.Get<GUIText>("FinalScore").text);
 		Assert.Equal("1", Play.Pref("TARITA-STAGE-00-WORDS"));
 		Assert.Equal("cat-coloured", Play.Any("Character").GetComponent<SpriteRenderer>().sprite.name);

@@ -178,7 +178,7 @@ public class Player : MonoBehaviour {
 		
 		
 		// comprueba si el personaje toca una zona de caida mortal
-		EnCaerMuerte = Physics2D.OverlapCircle(CheckEnTierra.position, EnTierraRadio,LayerCaerMuerte);
+		EnCaerMuerte = Physics2D.OverlapCircle(CheckEnCaerMuerte.position, EnCaerMuerteRadio,LayerCaerMuerte);
 		// Logica para la animacion
 		Anima.SetFloat("vVelocidad", rigidbody2D.velocity.y);
 		

@@ -133,8 +133,8 @@ public class Control_Globos : MonoBehaviour
 		if (player.tag == "Player")
 		{								
 			swGlobos = true;
+			Hilo.gameObject.SetActive (false);
 		}
 		
-		Hilo.gameObject.SetActive (false);
 	}			
 }

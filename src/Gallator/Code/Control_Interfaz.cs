@@ -106,7 +106,7 @@ public class Control_Interfaz : MonoBehaviour
 		proporcion ();		
 		
 		desapareceBarra = true;
-		barraSPY = Screen.height/2 - Camara.WorldToScreenPoint(Corner_BarraLetrasSP[1].position).x;
+		barraSPY = Screen.height/2 - Camara.WorldToScreenPoint(Corner_BarraLetrasSP[1].position).y;
 		Vector3 mp = Camara.ScreenToWorldPoint
 		(
 			new Vector3(Screen.width/2 + factorEspacioBarraLetra, 0, 0 )
@@ -179,8 +179,8 @@ public class Control_Interfaz : MonoBehaviour
 		TextoDiamanteNormal.text = TextoDiamanteNormal_Static;
 		
 		//Se alinea la rotacion de la barra de letras con la camara
-		float Xrot = Camara.transform.rotation.x;
-		float Yrot = Camara.transform.rotation.y;
+		float Xrot = Camara.transform.eulerAngles.x;
+		float Yrot = Camara.transform.eulerAngles.y;
 		float Zrot = Camara.transform.eulerAngles.z;
 		BarraLetrasSP.localRotation = Quaternion.Euler (Xrot, Yrot, Zrot);
 		
@@ -323,7 +323,7 @@ public class Control_Interfaz : MonoBehaviour
 			return;
 		}						
 
-		if (ancho < 790 && ancho > 499)
+		if (ancho < 800 && ancho > 499)
 		{
 			spacingBooster = 20;
 			spacingPause = 10;

@@ -105,9 +105,9 @@ public class Control_BarraBoosts : MonoBehaviour
 
 	{
 
-		float rotX = Camara.transform.rotation.x;
+		float rotX = Camara.transform.eulerAngles.x;
 
-		float rotY = Camara.transform.rotation.y;
+		float rotY = Camara.transform.eulerAngles.y;
 
 		float rotZ = Camara.transform.eulerAngles.z;
 

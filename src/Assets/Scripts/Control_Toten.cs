@@ -17,7 +17,8 @@ public class Control_Toten : MonoBehaviour {
 		{
 			this.renderer.enabled = true;
 			TiempoCargarAct = TiempoCargar;
-			StartCoroutine(DesactivaCaraToten());
+			if(!EstadoWhile)
+				StartCoroutine(DesactivaCaraToten());
 		}
 	}
 	
