@@ -231,6 +231,9 @@ public class JobTests
 		Game.Start(play.PrefsFile, Game.StatsUrl);
 		play.ToLevel();
 		Assert.True(Play.Get<AudioSource>("LevelMusic").mute);
+		play.Do("key P", "run 0.5", "tap Store", "run 0.5");
+		Assert.Equal(1, Play.Find("Store").transform.localScale.x, 1);
+		Assert.DoesNotContain("[error]", play.Output.ToString());
 	}
 
 	[Fact]
@@ -251,6 +254,7 @@ public class JobTests
 		Assert.Equal("cat-coloured", Play.Any("Character").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(Play.Get<AudioSource>("WordSound").isPlaying);
 		Assert.True(Play.Shown("Menu"));
+		Assert.DoesNotContain("[error]", play.Output.ToString());
 		play.Do("tap Replay", "run 1");
 		Assert.False(Play.Shown("Board"));
 		Assert.InRange(Play.Find("Player").transform.position.x, 2, 6);

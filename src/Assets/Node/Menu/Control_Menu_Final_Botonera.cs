@@ -55,7 +55,7 @@ public class Control_Menu_Final_Botonera : MonoBehaviour
 
         }
 
-		if(Input.touchCount == 1 && !presionado)
+		if(Input.touchCount >= 1 && !presionado)
 		{
 
 			Touch anyFinger = Input.GetTouch(0);
@@ -87,31 +87,34 @@ public class Control_Menu_Final_Botonera : MonoBehaviour
 			}
 			
 			
-			Touch secondFinger = Input.GetTouch(1);
-			
-			if(secondFinger.phase == TouchPhase.Began)
+			if(Input.touchCount > 1)
 			{
-				swPresValido = true;
-			}
+				Touch secondFinger = Input.GetTouch(1);
 			
-			distTotal += secondFinger.deltaPosition;
-			
-			if(secondFinger.phase == TouchPhase.Moved)
-			{
-				if(distTotal.magnitude > Variables.MaxDeltaPress())
+				if(secondFinger.phase == TouchPhase.Began)
 				{
-					swPresValido = false;
+					swPresValido = true;
 				}
-			}
 			
-			if(secondFinger.phase == TouchPhase.Ended && swPresValido)
-			{
-				Vector2 PosInicialTouch = new Vector2(Camera.main.ScreenToWorldPoint (secondFinger.position).x,Camera.main.ScreenToWorldPoint (secondFinger.position).y);
-				Collider2D ColliderInicialTouch = Physics2D.OverlapPoint(PosInicialTouch);
-				
-				if(ColliderInicialTouch != null && collider2D == ColliderInicialTouch)
+				distTotal += secondFinger.deltaPosition;
+			
+				if(secondFinger.phase == TouchPhase.Moved)
 				{
-					presionado = true;
+					if(distTotal.magnitude > Variables.MaxDeltaPress())
+					{
+						swPresValido = false;
+					}
+				}
+			
+				if(secondFinger.phase == TouchPhase.Ended && swPresValido)
+				{
+					Vector2 PosInicialTouch = new Vector2(Camera.main.ScreenToWorldPoint (secondFinger.position).x,Camera.main.ScreenToWorldPoint (secondFinger.position).y);
+					Collider2D ColliderInicialTouch = Physics2D.OverlapPoint(PosInicialTouch);
+				
+					if(ColliderInicialTouch != null && collider2D == ColliderInicialTouch)
+					{
+						presionado = true;
+					}
 				}
 			}
 			

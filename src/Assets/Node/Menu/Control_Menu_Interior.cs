@@ -103,7 +103,7 @@ public class Control_Menu_Interior : MonoBehaviour
 			etapa = 0;
 		}
 
-	    if(Input.touchCount == 1 && !presionado)
+	    if(Input.touchCount >= 1 && !presionado)
 	    {
 	        Touch anyFinger = Input.GetTouch(0);
 	        
@@ -135,34 +135,37 @@ public class Control_Menu_Interior : MonoBehaviour
 	            }
 	        }
 
-	        Touch secondFinger = Input.GetTouch(1);
-	        
-	        if(secondFinger.phase == TouchPhase.Began)
+	        if(Input.touchCount > 1)
 	        {
-	            swPresValido = true;
-	        }
+		        Touch secondFinger = Input.GetTouch(1);
 	        
-	        distTotal += secondFinger.deltaPosition;
+		        if(secondFinger.phase == TouchPhase.Began)
+		        {
+		            swPresValido = true;
+		        }
 	        
-	        if(secondFinger.phase == TouchPhase.Moved)
-	        {
-	            if(distTotal.magnitude > Variables.MaxDeltaPress())
-	            {
-	                swPresValido = false;
-	            }
-	        }
+		        distTotal += secondFinger.deltaPosition;
 	        
-	        if(secondFinger.phase == TouchPhase.Ended && swPresValido)
-	        {
-	            Vector2 PosInicialTouch = new Vector2(Camera.main.ScreenToWorldPoint(secondFinger.position).x, Camera.main.ScreenToWorldPoint(secondFinger.position).y);
-	            Collider2D ColliderInicialTouch = Physics2D.OverlapPoint(PosInicialTouch);
+		        if(secondFinger.phase == TouchPhase.Moved)
+		        {
+		            if(distTotal.magnitude > Variables.MaxDeltaPress())
+		            {
+		                swPresValido = false;
+		            }
+		        }
+	        
+		        if(secondFinger.phase == TouchPhase.Ended && swPresValido)
+		        {
+		            Vector2 PosInicialTouch = new Vector2(Camera.main.ScreenToWorldPoint(secondFinger.position).x, Camera.main.ScreenToWorldPoint(secondFinger.position).y);
+		            Collider2D ColliderInicialTouch = Physics2D.OverlapPoint(PosInicialTouch);
 	            
-	            if (ColliderInicialTouch != null && collider2D == ColliderInicialTouch)
-	            {
-					presionado = true;
-					actual = 0;
-					etapa = 0;
-	            }
+		            if (ColliderInicialTouch != null && collider2D == ColliderInicialTouch)
+		            {
+						presionado = true;
+						actual = 0;
+						etapa = 0;
+		            }
+		        }
 	        }
 	    }
 	    else if(Input.touchCount == 0)
@@ -256,11 +259,13 @@ public class Control_Menu_Interior : MonoBehaviour
 		if(ControlFreeMP)
 		{
 			Time.timeScale = 1;
+			return true;
 		}
 		
 		if(ControlStore)
 		{
 			Time.timeScale = 1;
+			return true;
 		}
 		
 		if(ControlMuteMusic)
