@@ -110,7 +110,7 @@ public class Control_Menu_Final : MonoBehaviour
 			Desorden[i] = ""+i;
 		}
 		
-		Vector_Desorden = new Transform[1];
+		Vector_Desorden = new Transform[0];
 		
 		
 		BackgroundDeletreo.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,0);
@@ -135,9 +135,9 @@ public class Control_Menu_Final : MonoBehaviour
 			Debug.Log(camara.orthographicSize);
 			camara.orthographicSize = 7f;
 
-			if(BackgroundDeletreo.GetComponent<SpriteRenderer>().color.a < 255)
+			if(BackgroundDeletreo.GetComponent<SpriteRenderer>().color.a < 1f)
 			{
-				BackgroundDeletreo.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,Mathf.Lerp( BackgroundDeletreo.GetComponent<SpriteRenderer>().color.a, 255, Time.deltaTime *0.01f));
+				BackgroundDeletreo.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,Mathf.Lerp( BackgroundDeletreo.GetComponent<SpriteRenderer>().color.a, 1f, Time.deltaTime *0.01f));
 			}
 		}
 		
@@ -146,9 +146,9 @@ public class Control_Menu_Final : MonoBehaviour
 		{
 			RellenarEstrellas();
 
-			if(BackgroundFinal.GetComponent<SpriteRenderer>().color.a < 255)
+			if(BackgroundFinal.GetComponent<SpriteRenderer>().color.a < 1f)
 			{
-				BackgroundFinal.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,Mathf.Lerp( BackgroundFinal.GetComponent<SpriteRenderer>().color.a, 255, Time.deltaTime *0.01f));
+				BackgroundFinal.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,Mathf.Lerp( BackgroundFinal.GetComponent<SpriteRenderer>().color.a, 1f, Time.deltaTime *0.01f));
 			}
 		}
 
@@ -207,7 +207,7 @@ public class Control_Menu_Final : MonoBehaviour
 
 			Variables.SetInteger("TARITA-GLOBAL-WORDS", Variables.GetInteger("TARITA-GLOBAL-WORDS") + 1);
 			Variables.SetInteger("TARITA-STAGE-00-WORDS", Variables.GetInteger("TARITA-STAGE-00-WORDS") + 1);
-			Variables.SetInteger("TARITA-GAME-00-WORDS", Variables.GetInteger("TARITA-GAME-00-WORDS") + 1);
+			Variables.SetInteger("TARITA-GAME-00-01-WORDS", Variables.GetInteger("TARITA-GAME-00-01-WORDS") + 1);
 		}
 		else 
 		{
@@ -384,6 +384,7 @@ public class Control_Menu_Final : MonoBehaviour
 			if(posFinalLetra[i].posicion.gameObject.GetInstanceID() == casillero.gameObject.GetInstanceID())
 			{
 				posFinalLetra[i].estado = false;
+				posFinalLetra[i].letraPosicionada = null;
 				Bonus[i] = null;
 			}
 		}
@@ -485,7 +486,7 @@ public class Control_Menu_Final : MonoBehaviour
 		{
 			swS2 = true;
 			porcentajeEstrella2 = 100;
-			porcentajeEstrella3 = (float)puntajeFinalEnPorcentaje * 100/90;
+			porcentajeEstrella3 = (float)puntajeFinalEnPorcentaje * 100/100;
 		}
 
 		if(puntajeFinalEnPorcentaje > 99)
@@ -593,7 +594,7 @@ public class Control_Menu_Final : MonoBehaviour
 
 		{
 			string post_url = "";
-			post_url = "http://stats.example/game/send.php";
+			post_url = "https://stats.example/game/send.php";
 
 			WWWForm form = new WWWForm();
 
@@ -620,7 +621,7 @@ public class Control_Menu_Final : MonoBehaviour
 			yield return EnviarPost;
 			float progreso = 0;
 			
-			while (progreso == 0)
+			while (progreso == 0 && !EnviarPost.isDone)
 			{
 				progreso = EnviarPost.progress;
 			}

@@ -251,6 +251,7 @@ public class JobTests
 		play.Do("drag A Slot4", "drag T Slot5", "drag O Slot6", "tap Next", "run 4");
 		Assert.Equal((score * 2).ToString(), Play.Get<GUIText>("FinalScore").text);
 		Assert.Equal("1", Play.Pref("TARITA-STAGE-00-WORDS"));
+		Assert.Equal("1", Play.Pref("TARITA-GAME-00-01-WORDS"));
 		Assert.Equal("cat-coloured", Play.Any("Character").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(Play.Get<AudioSource>("WordSound").isPlaying);
 		Assert.True(Play.Shown("Menu"));
@@ -278,6 +279,8 @@ public class JobTests
 			play.Spell("G", "A", "T", "O");
 			Assert.Equal("2", Play.Pref("TARITA-GAME-00-01-STARS"));
 			Assert.Equal("2", Play.Pref("TARITA-STAGE-00-STARS"));
+			// The score is 94 % of the possible one: the third star fills that far, not past its top.
+			Assert.InRange(Play.Any("StarFill3").GetComponent<SpriteRenderer>().sprite.textureRect.height, 0.94f, 1.05f);
 			string output = play.Output.ToString();
 			Assert.Contains("[log] Terminado", output);
 			Assert.Contains("[log] Enviado", output);

@@ -81,6 +81,20 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AOneLetterWordIsShuffledIntoItsTray()
+	{
+		Control_Menu_Deletreo board = Board("A");
+		Escena.PalabraObjetivoStatic = "A";
+		AddCamaraForChild.camaraEstatica = new GameObject("Camera").AddComponent<Camera>().transform;
+		board.AlfabetoActivas = board.AlfabetoInactivos = new Transform[0];
+		board.PuntajeFinal = board.gameObject.AddComponent<GUIText>();
+		board.BackgroundDeletreo = board.BackgroundFinal = board.Personaje = board.gameObject.AddComponent<SpriteRenderer>().transform;
+		typeof(Control_Menu_Deletreo).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(board, null);
+		board.DesordenarLetrasIniciales();
+		Assert.Equal("Tray5", board.posInicialLetra[0].posicion.name);
+	}
+
+	[Fact]
 	public void LettersArePlacedFreedAndSwapped()
 	{
 		Control_Menu_Deletreo board = Board("GA");
@@ -251,5 +265,13 @@ public class RuleTests
 		Assert.Equal(0, PlayerPrefs.GetInt("TARITA-STAGE-00-WORDS"));
 		Assert.Equal("cat-silhouette", Play.Any("Character").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(Play.Shown("Menu"));
+
+		// A letter taken back out of its word slot leaves the slot empty.
+		using Play again = new Play(Play.Confirmed);
+		again.ToLevel();
+		again.ToBoard();
+		again.Do("drag G Slot3", "drag A Slot4", "drag T Slot5", "drag O Slot6", "drag O Tray6", "tap Next", "run 4");
+		Assert.Equal("GAT", Play.Pref("TARITA-GAME-00-01-WORD-SPELL"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TARITA-STAGE-00-WORDS"));
 	}
 }

@@ -47,7 +47,7 @@ public static class Variables
 		{
 			SetInteger("TARITA-GLOBAL-WORDS", GetInteger("TARITA-GLOBAL-WORDS") + valor);
 			SetInteger("TARITA-STAGE-"+etapa+"-WORDS", GetInteger("TARITA-STAGE-"+etapa+"-WORDS") + valor);
-			SetInteger("TARITA-GAME-"+etapa+"-WORDS", GetInteger("TARITA-GAME-"+etapa+"-WORDS") + valor);
+			SetInteger("TARITA-GAME-"+etapa+"-"+nivel+"-WORDS", GetInteger("TARITA-GAME-"+etapa+"-"+nivel+"-WORDS") + valor);
 		}
 		else if(tipo == 4)
 		{

@@ -139,7 +139,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 	private int Indicador_Diamantes;
 	private float LastRealTime;
 	public string direccionPing = "203.0.113.10";
-	public string urlEstadistica = "http://stats.example/FC-Correo/Tarita_send.php";
+	public string urlEstadistica = "https://stats.example/FC-Correo/Tarita_send.php";
 	//▲
 
 	//▼Variables de Palabra Objetivo
@@ -185,7 +185,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 			}
 		
 		//Crear Arreglo Temporal Almacenador
-		Vector_Desorden = new Transform[1];
+		Vector_Desorden = new Transform[0];
 		//Esconder Background de Deletreo
 		BackgroundDeletreo.GetComponent<SpriteRenderer>().color = new Color (1,1,1,0);
 		//Mostrar Background de Final
@@ -556,6 +556,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 			if (posFinalLetra[i].posicion.gameObject.GetInstanceID() == casillero.gameObject.GetInstanceID())
 				{
 					posFinalLetra[i].estado = false;
+					posFinalLetra[i].letraPosicionada = null;
 					Bonus[i]= null;
 				}
 		}
@@ -674,7 +675,7 @@ public class Control_Menu_Deletreo : MonoBehaviour {
 		{
 			swEsEstrella3 = true;
 			TamPctEstrella2 = 100;
-			TamPctEstrella3 = ((PorcentajeBase*100)/90);
+			TamPctEstrella3 = ((PorcentajeBase*100)/100);
 		}
 		if (PorcentajeBase > 99)
 		{

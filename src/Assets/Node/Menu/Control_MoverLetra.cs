@@ -56,11 +56,11 @@ public class Control_MoverLetra : MonoBehaviour
 
         for (int i = 0; i < Input.touchCount; i++)
         {
-            Vector3 posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(0).position);
+            Vector3 posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(i).position);
             Vector2 posiInput = new Vector2(posiMouse.x, posiMouse.y);
 
 
-            if (Input.GetTouch(0).phase == TouchPhase.Began)
+            if (Input.GetTouch(i).phase == TouchPhase.Began)
             {
                 if (collider2D == Physics2D.OverlapPoint(posiInput))
                 {
@@ -83,14 +83,14 @@ public class Control_MoverLetra : MonoBehaviour
 
             if (inMoved == true)
             {
-                if (Input.GetTouch(0).phase == TouchPhase.Moved)
+                if (Input.GetTouch(i).phase == TouchPhase.Moved)
                 {
                     if (collider2D == Physics2D.OverlapPoint(posiInput))
                     {
                         inMoved = true;
 
 						factorTiempo = factorTiempo + 0.01f;
-                        posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(0).position); ;
+                        posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(i).position); ;
                         transform.position = new Vector3(posiMouse.x, posiMouse.y, transform.position.z);
 
                         transform.localScale = new Vector3(ScaleInicial.x * 1.3f, ScaleInicial.y * 1.3f, ScaleInicial.z * 1.3f);
@@ -100,7 +100,7 @@ public class Control_MoverLetra : MonoBehaviour
 
             if (inMoved == true)
             {
-                if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                if (Input.GetTouch(i).phase == TouchPhase.Ended)
                 {
                     Transform aux = casillero;
 
