@@ -45,7 +45,7 @@ public class Control_Interfaz : MonoBehaviour
 	private float ScaleInicialTextoPuntaje;
 	private float ScaleInicialPause;		
 	private float ScaleDiamante;
-	private float ScaleInicialDiamante;
+	private float ScaleInicialBooster;
 	private float spacingBooster = 10;
 	private float spacingDiamante = 5;
 	private float spacingPause = 10;
@@ -101,7 +101,7 @@ public class Control_Interfaz : MonoBehaviour
 		ScaleInicialLetras = Alfabeto[0].localScale.x;
 		ScaleInicialPause = Pausa.localScale.x;		
 		ScaleDiamante = BarraDiamante.localScale.x;
-		ScaleInicialDiamante = BarraBooster.localScale.x;
+		ScaleInicialBooster = BarraBooster.localScale.x;
 		altoBarra = Camara.WorldToScreenPoint(Corner_BarraLetrasSP[0].position).y - Camara.WorldToScreenPoint(Corner_BarraLetrasSP[1].position).y + 3;
 		proporcion ();		
 		
@@ -200,15 +200,13 @@ public class Control_Interfaz : MonoBehaviour
 		BarraLetrasSP.localScale = new Vector3(NuevaEscalaBarraLetras, NuevaEscalaBarraLetras, NuevaEscalaBarraLetras);	
 		
 		//Se escala y se ubica segun la camara la barra pausa	
-		SpriteRenderer sprPAUSE = Pausa.GetComponent<SpriteRenderer>();
-		Sprite MySprtPAUSE = sprPAUSE.sprite;
 		float NuevaEscalaPause = Camara.orthographicSize*ScaleInicialPause / OrthInicial*1.25f;		
 		Pausa.position = Camara.ScreenToWorldPoint
 		(
 		 	new Vector3
 		 	( 
-		 		Screen.width- MySprtPAUSE.textureRect.width/2 + spacingPause,
-		 		Screen.height- MySprtPAUSE.textureRect.height/2 + spacingY, 
+		 		Screen.width- MySprtPause.textureRect.width/2 + spacingPause,
+		 		Screen.height- MySprtPause.textureRect.height/2 + spacingY, 
 		 		10 
 		 	)
 		);
@@ -217,7 +215,7 @@ public class Control_Interfaz : MonoBehaviour
 		//Se escala y se ubica segun la camara la barra diamante
 		SpriteRenderer sprRenderer = BarraDiamante.GetComponent<SpriteRenderer>();		
 		Sprite MySprt = sprRenderer.sprite;
-		float NuevaEscalaNormalDianante = Camara.orthographicSize*ScaleDiamante / OrthInicial*1.25f;		
+		float NuevaEscalaNormalDiamante = Camara.orthographicSize*ScaleDiamante / OrthInicial*1.25f;		
 		BarraDiamante.position = Camara.ScreenToWorldPoint
 		(
 		 	new Vector3
@@ -227,17 +225,17 @@ public class Control_Interfaz : MonoBehaviour
 		 		10 
 		 	)
 		);
-		BarraDiamante.localScale = new Vector3(NuevaEscalaNormalDianante, NuevaEscalaNormalDianante, NuevaEscalaNormalDianante);
+		BarraDiamante.localScale = new Vector3(NuevaEscalaNormalDiamante, NuevaEscalaNormalDiamante, NuevaEscalaNormalDiamante);
 		
 		//Se escala y se ubica segun la camara la barra los boosters
 		SpriteRenderer sprBooster = BarraBooster.GetComponent<SpriteRenderer>();		
 		Sprite sprbooster = sprBooster.sprite;
-		float NuevaEscalaNormalBooster = Camara.orthographicSize*ScaleInicialDiamante / OrthInicial*1.25f;		
+		float NuevaEscalaNormalBooster = Camara.orthographicSize*ScaleInicialBooster / OrthInicial*1.25f;		
 		BarraBooster.position = Camara.ScreenToWorldPoint
 		(
 		 	new Vector3
 		 	( 
-		 		Screen.width/2 + MySprtPAUSE.textureRect.width + spacingBooster*1.25f,
+		 		Screen.width/2 + MySprtPause.textureRect.width + spacingBooster*1.25f,
 		 		Screen.height- sprbooster.textureRect.height/2 + spacingY, 
 		 		10 
 		 	)
