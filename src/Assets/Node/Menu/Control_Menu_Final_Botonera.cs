@@ -37,9 +37,9 @@ public class Control_Menu_Final_Botonera : MonoBehaviour
 
         if (Next)
         {
-            Sprite SpriteImago = transform.GetComponent<SpriteRenderer>().sprite;
-            float rectWidth = SpriteImago.textureRect.width;
-            float rectHeight = SpriteImago.textureRect.height;
+            Sprite SpriteBoton = transform.GetComponent<SpriteRenderer>().sprite;
+            float rectWidth = SpriteBoton.textureRect.width;
+            float rectHeight = SpriteBoton.textureRect.height;
 
             float Ancho = rectWidth * (Menu_Final.localScale.x - 1);
             float Alto = rectHeight * (Menu_Final.localScale.y - 1);

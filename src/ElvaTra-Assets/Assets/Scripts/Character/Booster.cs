@@ -66,9 +66,9 @@ public class Booster : MonoBehaviour {
 
 
 
-			BoxCollider2D clider2D = GetComponent<BoxCollider2D> ();
+			BoxCollider2D boxCollider2D = GetComponent<BoxCollider2D> ();
 
-			clider2D.enabled = false;
+			boxCollider2D.enabled = false;
 
 		}
 
