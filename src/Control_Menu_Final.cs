@@ -452,7 +452,7 @@ public class Control_Menu_Final : MonoBehaviour
 	public void RellenarEstrellas()
 	{
 		int Puntaje = int.Parse(PuntajeFinal.text);
-		int puntajeFinalEnPorcentaje = (int)Puntaje*100/(PuntajeFinalPosible*multiplicadorDeletreo);
+		int puntajeFinalEnPorcentaje = Puntaje*100/(PuntajeFinalPosible*multiplicadorDeletreo);
 		float porcentajeEstrella1 = (float)puntajeFinalEnPorcentaje*100/30;
 		float porcentajeEstrella2 = 0;
 		float porcentajeEstrella3 = 0;

@@ -90,7 +90,7 @@ public class Control_MoverLetra : MonoBehaviour
                         inMoved = true;
 
 						factorTiempo = factorTiempo + 0.01f;
-                        posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(i).position); ;
+                        posiMouse = Control_Menu.camara.ScreenToWorldPoint(Input.GetTouch(i).position);
                         transform.position = new Vector3(posiMouse.x, posiMouse.y, transform.position.z);
 
                         transform.localScale = new Vector3(ScaleInicial.x * 1.3f, ScaleInicial.y * 1.3f, ScaleInicial.z * 1.3f);
